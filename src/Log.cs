@@ -13,7 +13,7 @@ namespace TouchpointSetup
                 ? Environment.ExpandEnvironmentVariables("%TEMP%")
                 : Setup.InstallDir; 
             Directory.CreateDirectory(logfolder);
-            logfile = File.CreateText(Path.Combine(logfolder, $"{"Print Server"}-setup-{DateTime.Now:yyMMddhhmm}.log"));
+            logfile = File.CreateText(Path.Combine(logfolder, $"Print Server-setup-{DateTime.Now:yyMMddhhmm}.log"));
             Write(uninstallMode ? "Begin Uninstall" : "Begin Setup");
             Write("Version=" + Setup.CurrentVersion);
             Write("Current Directory=" + Environment.CurrentDirectory);
